@@ -15,11 +15,11 @@ namespace EPMonForVOSv201
         private const string AppName = "EPMon for VOS (Lab Program Monitor)";
         private const string Co = "Example Instruments Inc.";
         private const string CopyRight = "Copyright 2022-2024";
-        private History_Form myHis_Fram;
+        private History_Form myHis_Form;
         public Information_Form(string version,History_Form history, Language myLang)
         {
             this.myLang = myLang;
-            this.myHis_Fram = history;
+            this.myHis_Form = history;
             this.ControlBox = false;
             this.Location = new Point(200, 320);
             this.Size = new Size(400, 280);
@@ -82,10 +82,10 @@ namespace EPMonForVOSv201
         {
             if(sender == myBtn[0])
             {
-                if (!myHis_Fram.Visible)
+                if (!myHis_Form.Visible)
                 {
-                    myHis_Fram.Location = new Point(200, 140);
-                    myHis_Fram.Show();
+                    myHis_Form.Location = new Point(200, 140);
+                    myHis_Form.Show();
                 }
             }
             else if(sender == myBtn[1])
