@@ -38,18 +38,18 @@ namespace EPMonForVOSv201
             labelVer.Font = myFont;
             labelVer.Text = version;
             this.Controls.Add(labelVer);
-            Label labelVer2 = new Label();
-            labelVer2.Size = new Size(200, 20);
-            labelVer2.Location = new Point(170, 35);
-            labelVer2.Font = myFont;
-            labelVer2.Text = Co;
-            this.Controls.Add(labelVer2);
-            Label labelVer3 = new Label();
-            labelVer3.Size = new Size(200, 20);
-            labelVer3.Location = new Point(170, 60);
-            labelVer3.Font = myFont;
-            labelVer3.Text = CopyRight;
-            this.Controls.Add(labelVer3);
+            Label labelCo = new Label();
+            labelCo.Size = new Size(200, 20);
+            labelCo.Location = new Point(170, 35);
+            labelCo.Font = myFont;
+            labelCo.Text = Co;
+            this.Controls.Add(labelCo);
+            Label labelCopyRight = new Label();
+            labelCopyRight.Size = new Size(200, 20);
+            labelCopyRight.Location = new Point(170, 60);
+            labelCopyRight.Font = myFont;
+            labelCopyRight.Text = CopyRight;
+            this.Controls.Add(labelCopyRight);
 
 
             //Button
